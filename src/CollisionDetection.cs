@@ -1,0 +1,66 @@
+using UnityEngine;
+
+
+public class CollisionDetection : MonoBehaviour {
+
+    private bool isCollided;
+    private bool isCollideEnter;
+    private bool tag;
+    void Start () {
+
+	}
+	
+    // Update is called once per frame
+	void Update () {
+		
+	}
+    void OnCollisionEnter(Collision collision)
+    {
+        
+        foreach (ContactPoint contact in collision.contacts)
+        {
+            Debug.Log(contact.thisCollider.name + "     " + contact.thisCollider.tag + "     " + contact.otherCollider.name + "    " + contact.otherCollider.tag);
+            if (contact.thisCollider.tag == "Collider")
+            {
+                isCollideEnter = true;
+                break;
+            }
+        }
+    }
+    void OnCollisionExit(Collision collision)
+    {
+        isCollideEnter = false;
+        Debug.Log("Exit Stay");
+    }
+    void OnCollisionStay(Collision collision)
+    {
+        foreach (ContactPoint contact in collision.contacts)
+        {
+            if (GamePlayScript.isGameOver == true)
+            {
+                break;
+            }
+
+                if (contact.thisCollider.tag=="Collider")
+                {
+                    tag = true;
+                    break;
+                }
+                else
+                {
+                    tag = false;
+                }
+        }
+        if(tag==true&&isCollided==false)
+        {
+            
+            GameObject parentObj = GameObject.FindGameObjectWithTag("GamePlay");
+            parentObj.SendMessage("SetGameOverWithCrash", 1);
+            isCollided = true;
+        }
+        else if(tag==false)
+        {
+            isCollided = false;
+        }
+    }
+}
