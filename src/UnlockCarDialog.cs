@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class UnlockCarDialog
+{
+	private GUISkin button_yes;
+	private GUISkin button_no;
+	
+	private Texture2D dialog;
+
+	public bool isShown;
+	private Rect rect;
+
+	public delegate void OnClickEvent();
+	public event OnClickEvent UnlockCar_Yes_OnClick;
+	public event OnClickEvent UnlockCar_No_OnClick;
+
+	public UnlockCarDialog()
+	{
+		dialog = (Texture2D)Resources.Load("Dialogs/Dialog_UnlockCar",typeof(Texture2D));
+
+		button_yes = (GUISkin)Resources.Load ("GUISkins/Car Selection/Button_Yes", typeof(GUISkin));
+		button_no = (GUISkin)Resources.Load ("GUISkins/Car Selection/Button_No", typeof(GUISkin));
+
+		rect=new Rect( Screen.width/2-Utils.getX (dialog.width)/2,
+					  Screen.height/2-Utils.getY (dialog.height)/2,
+					  Utils.getX (dialog.width),
+					  Utils.getY (dialog.height));
+	}
+
+	public void Show()
+	{
+		isShown = true;
+	}
+
+	public void Hide()
+	{
+		isShown = false;
+	}
+
+	public void OnGUI()
+	{
+		GUI.depth = 1;
+		if(isShown)
+		{
+			GUI.DrawTexture(rect,dialog);
+			GUI.skin = button_yes;
+			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (((Texture)button_yes.button.active.background).width), Utils.getY (((Texture)button_yes.button.active.background).height)), string.Empty)) {
+				UnlockCar_Yes_OnClick();
+			}
+			GUI.skin = button_no;
+			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (((Texture)button_no.button.active.background).width), Utils.getY (((Texture)button_no.button.active.background).height)), string.Empty)) {
+				UnlockCar_No_OnClick();
+			}
+		}
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for the WaterSimple water renderer script: draws nothing here.
+using UnityEngine;
+
+public class WaterSimple : MonoBehaviour {
+}
