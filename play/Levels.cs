@@ -96,7 +96,7 @@ public static partial class Scenes
 		Box(luggage, 1, 0.5f, 1);
 		luggage.AddComponent<luggageColl>().mainCamera = main;
 
-		GameObject inside = Make("InsideCamera", new Vector3(0, 1.5f, 0.5f), trucks[0].transform);
+		GameObject inside = Make("InsideCamera", new Vector3(0, 1.5f, 0.5f));
 		inside.AddComponent<Camera>();
 		inside.SetActive(false);
 		GameObject camSwitch = Make("CamerSwitch", Vector3.zero);
@@ -119,7 +119,7 @@ public static partial class Scenes
 		Box(cart, 2, 2, 3);
 		cart.AddComponent<Animation>();
 		cartScript cartWay = cart.AddComponent<cartScript>();
-		cartWay.target = Waypoints("CartWaypoint", new Vector3(300, 0, 40), new Vector3(340, 0, 40), new Vector3(340, 0, 0), new Vector3(300, 0, 0));
+		cartWay.target = Waypoints("CartWaypoint", new Vector3(300, 0, 100), new Vector3(400, 0, 100), new Vector3(400, 0, 0), new Vector3(300, 0, 0));
 		cartWay.Tyres = new[] { Make("CartTyre0", new Vector3(-1, 0, 1), cart.transform).transform, Make("CartTyre1", new Vector3(1, 0, 1), cart.transform).transform };
 		Make("Rider", new Vector3(-200, 0, 0)).AddComponent<horseDrive>();
 

@@ -75,7 +75,7 @@ public static class Player
 			SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
 			TextMesh tm = g.GetComponent<TextMesh>();
 			GUITexture gt = g.GetComponent<GUITexture>();
-			s += "\n  " + g.name + (p == null ? "" : " at " + (Vector2)p.Value)
+			s += "\n  " + g.name + (p == null ? " world " + g.transform.position : " at " + (Vector2)p.Value)
 				+ (sr != null && sr.sprite != null ? " sprite " + sr.sprite.name : "")
 				+ (g.renderer != null && g.renderer.material.color.a < 1 ? " alpha " + g.renderer.material.color.a.ToString("F2") : "")
 				+ (tm != null ? " text \"" + tm.text + "\"" : "")

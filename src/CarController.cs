@@ -155,6 +155,8 @@ public class CarController : MonoBehaviour {
 	{
 		
 		isGameStart=temp;	
+		EngineStart=!temp;
+		StartTheCar=temp;
 	}
 	public void Default()
 	{

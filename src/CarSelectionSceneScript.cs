@@ -190,6 +190,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 	{
 		Play_ButtonClickSound();	
 		noCoinsDialog.Hide();
+		notEnoughCashDialog.Hide();
 		enableGUI=true;
 	}
 	

@@ -164,6 +164,8 @@ public class MainMenuSceneScript : MonoBehaviour
 			AdNetworkID_Android.LoadAdNetworks();
 		
 			AdNetworkID_Android.loadMainMenu();
+
+			f1();
 	}
 	
 public void f1()

@@ -27,6 +27,17 @@ public abstract class PlayTest
 		Player.Start(android, width, height);
 	}
 
+	// From the menu to a level as a player gets there: Play, the level's picture, the car (next taps on
+	// the car picker), Play; then waits until the truck answers.
+	protected static void StartLevel(int level = 1, int next = 0, bool android = false)
+	{
+		Start(android);
+		Play("tap PlayButton", "wait 1", "tap Level" + level, "wait 0.1");
+		for (int i = 0; i < next; i++)
+			Play("tap next");
+		Play("tap play", "wait 4.5");
+	}
+
 	protected static void Play(params string[] commands)
 	{
 		foreach (string c in commands)

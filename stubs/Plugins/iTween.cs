@@ -1,7 +1,7 @@
 // Stand-in for the iTween tweening plug-in, written from the game's calls: MoveTo, RotateTo, FadeTo,
 // ShakePosition, ShakeRotation and PunchPosition run frame by frame on their target as an added
 // iTween component. Every ease type runs as a linear curve. Keys of the args are matched
-// case-insensitively. A new tween replaces a running one of the same kind on the same target.
+// case-insensitively. A new tween replaces a running one of the same kind on the same target, unless that one loops.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -36,6 +36,8 @@ public class iTween : MonoBehaviour {
 			return;
 		foreach (iTween old in target.GetComponents<iTween> ()) {
 			if (old.kind == kind && !old.done) {
+				if (old.loopType != LoopType.none)
+					return;
 				old.done = true;
 				Destroy (old);
 			}
