@@ -7,10 +7,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Return, Escape }
-	public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum KeyCode { Return, Escape }
+	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
+	public enum ScreenOrientation { LandscapeLeft }
 
 	public class GuiDraw
 	{
@@ -243,7 +243,7 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
 		public static int loadedLevel = -1;
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
+		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor; } }
 		public static void LoadLevel(int level) { Host.pendingLevel = level; }
 		public static void OpenURL(string url) { Host.Log("url " + url); }
 	}

@@ -254,7 +254,6 @@ namespace UnityEngine
 		}
 
 		public Transform GetChild(int index) { return children[index]; }
-		public int childCount { get { return children.Count; } }
 
 		internal Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
 
@@ -274,12 +273,6 @@ namespace UnityEngine
 		{
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill }
 	public enum FontStyle { Normal, Bold }
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Default, Loop }
 	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	public class Camera : Behaviour
@@ -90,7 +90,7 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState();
 		public int fontSize;
 		public FontStyle fontStyle;
 	}
@@ -101,7 +101,7 @@ namespace UnityEngine
 		public GUISkin(string name, Texture2D background)
 		{
 			this.name = name;
-			button.normal.background = button.active.background = button.hover.background = background;
+			button.normal.background = button.active.background = background;
 		}
 	}
 
