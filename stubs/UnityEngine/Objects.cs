@@ -228,8 +228,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return Host.StartCoroutine(this, (IEnumerator)Call(method), method); }
 		public void StopCoroutine(string method) { Host.coroutines.RemoveAll(c => c.owner == this && c.name == method); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Object.Instantiate(original, position, rotation); }
 	}
 
 	public class Transform : Component
