@@ -145,10 +145,12 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> colliders = Colliders();
-			List<Rigidbody> bodies = Host.Active().Select(g => g.rigidbody).Where(b => b != null).ToList();
-			foreach (Rigidbody b in bodies.OrderBy(b => Wheels(b.transform).Count == 0))
+			var bodies = Host.Active().Select(g => g.rigidbody).Where(b => b != null).Select(b => new { b, wheels = Wheels(b.transform) });
+			// Driven bodies move first, so that what rides on them sees their new velocity.
+			foreach (var body in bodies.OrderBy(x => x.wheels.Count == 0).ToList())
 			{
-				List<WheelCollider> wheels = Wheels(b.transform);
+				Rigidbody b = body.b;
+				List<WheelCollider> wheels = body.wheels;
 				Collider own = colliders.FirstOrDefault(c => c.gameObject == b.gameObject);
 				List<Collider> others = colliders.Where(c => !c.isTrigger && c.attachedRigidbody != b).ToList();
 				if (wheels.Count > 0)
