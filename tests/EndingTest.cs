@@ -188,6 +188,7 @@ public class EndingTest : PlayTest
 	[Fact]
 	public void TheEndButtonsLeadOn()
 	{
+		Prefs("rateus", 1);
 		StartLevel();
 		Park();
 		int from = Host.events.Count;
@@ -202,6 +203,8 @@ public class EndingTest : PlayTest
 		Park();
 		Play("tap Mainmenu", "wait 0.1");
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.Equal(1, Pref("rateus"));
+		Assert.Contains(Host.draws, d => d.name == "Dialog_RateUs");
+		Assert.Equal(0, Pref("rateus"));
+		Assert.DoesNotContain(Host.events, e => e.StartsWith("url market://"));
 	}
 }

@@ -86,6 +86,8 @@ namespace UnityEngine
 		{
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
+			if (down || pendingLevel >= 0)
+				GUI.hot = null;
 			if (pendingLevel >= 0)
 				Load();
 			draws.Clear();

@@ -110,6 +110,7 @@ namespace UnityEngine
 		public static GUISkin skin;
 		public static int depth;
 		public static bool enabled = true;
+		internal static object hot;
 
 		static void Draw(string kind, Rect rect, string name) { Host.draws.Add(new GuiDraw { kind = kind, rect = rect, name = name }); }
 
@@ -117,11 +118,15 @@ namespace UnityEngine
 		public static void DrawTexture(Rect rect, Texture texture, ScaleMode mode) { DrawTexture(rect, texture); }
 		public static void Label(Rect rect, string text) { Draw("label", rect, text); }
 
-		// True when the pointer was let go inside the rect this frame (GUI coordinates: top left origin).
+		// True when the pointer was let go inside the rect this frame after a press that began inside the
+		// same button, drawn in this scene (GUI coordinates: top left origin).
 		public static bool Button(Rect rect, string text)
 		{
 			Draw(enabled ? "button" : "button (off)", rect, skin == null ? text : skin.name);
-			return enabled && Host.up && rect.Contains(new Vector2(Host.pointer.x, Screen.height - Host.pointer.y));
+			bool inside = rect.Contains(new Vector2(Host.pointer.x, Screen.height - Host.pointer.y));
+			if (Host.down && inside)
+				hot = rect;
+			return enabled && Host.up && inside && Equals(hot, rect);
 		}
 	}
 
