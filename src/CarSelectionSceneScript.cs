@@ -258,8 +258,8 @@ public class CarSelectionSceneScript : MonoBehaviour
 				if (GUI.Button (new Rect (Utils.getX (700), Utils.getY (250f), Utils.getX (((Texture)skin_button_next.button.normal.background).width), Utils.getY (((Texture)skin_button_next.button.normal.background).height)), string.Empty)) {
 					Play_ButtonClickSound();	
 					time.reset ();
-					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width) / 100;
-					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width) / 100;
+					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 140f;
+					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 350f;
 					previousIndex = currentIndex;
 					currentIndex++;
 					cars [currentIndex].SetActive (true);
@@ -276,8 +276,8 @@ public class CarSelectionSceneScript : MonoBehaviour
 				if (GUI.Button (new Rect (Utils.getX (220), Utils.getY (250f), Utils.getX (((Texture)skin_button_prev.button.normal.background).width), Utils.getY (((Texture)skin_button_prev.button.normal.background).height)), string.Empty)) {
 					Play_ButtonClickSound();	
 					time.reset ();
-					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width) / 100;
-					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width) / 100;
+					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 140f;
+					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 350f;
 					previousIndex = currentIndex;
 					currentIndex--;
 					cars [currentIndex].SetActive (true);

@@ -332,7 +332,7 @@ public class GamePlayScript : MonoBehaviour {
 
 			Play_ButtonClickSound ();
 			pauseDialog.Show ();
-			isGamePaused = false;
+			isGamePaused = true;
 			PauseGame ();
 
 			if(Application.platform == RuntimePlatform.Android && !Application.isEditor) {

@@ -37,7 +37,7 @@ public class GameTimer : MonoBehaviour
 	
 	private Rect timebar_rect;
 	
-	public GameTimer() 
+	void Awake() 
 	{
 		texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
     	texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));
@@ -167,7 +167,7 @@ public class GameTimer : MonoBehaviour
 	
 	public bool Toggle()
 	{
-		if(!isPaused)
+		if(!isPaused && isStarted)
 		{
 			seconds = Time.timeSinceLevelLoad - start - paused_seconds;
 			// Fires once each time another timeDelay seconds pass since the last firing; startTime

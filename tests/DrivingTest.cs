@@ -94,6 +94,9 @@ public class DrivingTest : PlayTest
 		Assert.False(Logged("sound horn"));
 		Play("wait 3.5", "tap Horn");
 		Assert.True(Logged("sound horn"));
+		StartLevel(android: true);
+		Play("tap Horn");
+		Assert.True(Logged("sound horn"));
 	}
 
 	[Fact]
