@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs G1, G2, G3 and G9: the level's start, driving, steering and the camera switch.
+// The level's start, driving, steering and the camera switch.
 public class DrivingTest : PlayTest
 {
 	// From the menu into level 1 with the car `next` taps along, stopping while the level's intro runs.

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// How a level ends (issue 8): parking, crashing, time up, the pause dialogs and the buttons after the end.
+// How a level ends: parking, crashing, time up, the pause dialogs and the buttons after the end.
 public class EndingTest : PlayTest
 {
 	static GameObject Dialog { get { return Find("GameOverDialogue"); } }

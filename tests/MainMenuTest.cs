@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs M1 to M8 of the main menu (scene 0), and P5: the menu's objects on a wider screen.
+// The main menu (scene 0) and the menu's objects on a wider screen.
 public class MainMenuTest : PlayTest
 {
 	static string SpriteOf(string name) { return Find(name).GetComponent<SpriteRenderer>().sprite.name; }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs L1 to L3 of the level picker (scene 1) and C1 to C6 of the car picker (scene 2).
+// The level picker (scene 1) and the car picker (scene 2).
 public class PickerTest : PlayTest
 {
 	static void ToLevelPicker() { Start(); Play("tap PlayButton", "wait 0.6"); }

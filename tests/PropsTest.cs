@@ -4,10 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The props of a level (issue 9) and the two timers, watched frame by frame ("wait 0.03" runs one frame).
+// The props of a level and the two timers, watched frame by frame ("wait 0.03" runs one frame).
 public class PropsTest : PlayTest
 {
-	// P1: the level starts with the horse idling at trigger 0 (next one: 1); it walks through trigger 1, runs back
+	// The level starts with the horse idling at trigger 0 (next one: 1); it walks through trigger 1, runs back
 	// from trigger 2 and idles 5 s at trigger 0 again. Each frame it moves as fast as its last clip says.
 	[Fact]
 	public void HorseRunsIdlesAndWalksRoundItsWaypoints()
@@ -35,7 +35,7 @@ public class PropsTest : PlayTest
 		Assert.Equal(150, frames[4]);
 	}
 
-	// P2: the cart moves 1.7 a frame from trigger to trigger round its loop, one trigger shown at a time, its tyres
+	// The cart moves 1.7 a frame from trigger to trigger round its loop, one trigger shown at a time, its tyres
 	// turning 7 degrees a frame; the rider moves on 0.55 a frame.
 	[Fact]
 	public void CartLoopsItsWaypointsAndTheRiderMovesOn()
@@ -60,7 +60,7 @@ public class PropsTest : PlayTest
 		Assert.Equal(Enumerable.Range(shown[0], shown.Count).Select(i => i % 4), shown);
 	}
 
-	// P3: the Path shows while the Ambulance is active, the Hurdle while Truck1 is: not with Truck2 chosen.
+	// The Path shows while the Ambulance is active, the Hurdle while Truck1 is: not with Truck2 chosen.
 	[Fact]
 	public void PathsFollowTheAmbulanceAndHurdlesTheTruck()
 	{
@@ -82,7 +82,7 @@ public class PropsTest : PlayTest
 		Assert.NotNull(Find("Path"));
 	}
 
-	// P4: each arrow fades from 1 down towards 0.5, then starts again at 1: Arrow each second, Arrow2 each 0.9 s.
+	// Each arrow fades from 1 down towards 0.5, then starts again at 1: Arrow each second, Arrow2 each 0.9 s.
 	[Fact]
 	public void ArrowsFadeInALoop()
 	{
@@ -110,7 +110,7 @@ public class PropsTest : PlayTest
 		Assert.All(low, a => Assert.InRange(a, 0.5f, 0.55f));
 	}
 
-	// P6: the car picker's Timer (reset by next/prev) toggles once each duration and not while paused; the level's
+	// The car picker's Timer (reset by next/prev) toggles once each duration and not while paused; the level's
 	// GameTimer leaves the pause out of the elapsed time; Increment and Decrement move its start, and reset it
 	// when that passes now or goes below 0.
 	[Fact]
