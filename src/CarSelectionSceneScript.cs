@@ -242,24 +242,24 @@ public class CarSelectionSceneScript : MonoBehaviour
 		{
 			GUI.enabled=enableGUI;
 			
-			GUI.DrawTexture (new Rect (Screen.width - Utils.getX (((Texture)box_cash).width), Utils.getY (138f), Utils.getX (((Texture)box_cash).width), Utils.getY (((Texture)box_cash).height)), (Texture)box_cash);
+			GUI.DrawTexture (new Rect (Screen.width - Utils.getX (box_cash.width), Utils.getY (138f), Utils.getX (box_cash.width), Utils.getY (box_cash.height)), box_cash);
 		
-			GUI.DrawTexture (new Rect (Screen.width - Utils.getX (((Texture)box_cash).width + 566), Utils.getY (138f), Utils.getX (((Texture)box_cash).width), Utils.getY (((Texture)box_cash).height)), (Texture)box_cash);	
+			GUI.DrawTexture (new Rect (Screen.width - Utils.getX (box_cash.width + 566), Utils.getY (138f), Utils.getX (box_cash.width), Utils.getY (box_cash.height)), box_cash);	
 		
-			GUI.DrawTexture (new Rect (Utils.getX (64), Utils.getY (418f), Mathf.Lerp (oldSteerValue, carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 140f, time.GetElapsedSeconds ()), Utils.getY (((Texture)bar_steering).height + 6)), (Texture)bar_steering);
-			GUI.DrawTexture (new Rect (Utils.getX (64), Utils.getY (359f), Mathf.Lerp (oldEngineValue, carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 350f, time.GetElapsedSeconds ()), Utils.getY (((Texture)bar_steering).height) + 6), (Texture)bar_steering);
+			GUI.DrawTexture (new Rect (Utils.getX (64), Utils.getY (418f), Mathf.Lerp (oldSteerValue, carSteerValues [currentIndex] * Utils.getX (bar_steering.width + 500) / 140f, time.GetElapsedSeconds ()), Utils.getY (bar_steering.height + 6)), bar_steering);
+			GUI.DrawTexture (new Rect (Utils.getX (64), Utils.getY (359f), Mathf.Lerp (oldEngineValue, carEngineValues [currentIndex] * Utils.getX (bar_steering.width + 500) / 350f, time.GetElapsedSeconds ()), Utils.getY (bar_steering.height) + 6), bar_steering);
 		
 			if (isCurrentCarLocked) {
-				GUI.DrawTexture (new Rect (Utils.getX (280), Utils.getY (250f), Utils.getX (((Texture)texture_lock).width), Utils.getY (((Texture)texture_lock).height)), (Texture)texture_lock);
+				GUI.DrawTexture (new Rect (Utils.getX (280), Utils.getY (250f), Utils.getX (texture_lock.width), Utils.getY (texture_lock.height)), texture_lock);
 			}
 		
 			if (currentIndex != cars.Length - 1) {
 				GUI.skin = skin_button_next;
-				if (GUI.Button (new Rect (Utils.getX (700), Utils.getY (250f), Utils.getX (((Texture)skin_button_next.button.normal.background).width), Utils.getY (((Texture)skin_button_next.button.normal.background).height)), string.Empty)) {
+				if (GUI.Button (new Rect (Utils.getX (700), Utils.getY (250f), Utils.getX (skin_button_next.button.normal.background.width), Utils.getY (skin_button_next.button.normal.background.height)), string.Empty)) {
 					Play_ButtonClickSound();	
 					time.reset ();
-					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 140f;
-					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 350f;
+					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (bar_steering.width + 500) / 140f;
+					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (bar_steering.width + 500) / 350f;
 					previousIndex = currentIndex;
 					currentIndex++;
 					cars [currentIndex].SetActive (true);
@@ -273,11 +273,11 @@ public class CarSelectionSceneScript : MonoBehaviour
 		
 			if (currentIndex != 0) {
 				GUI.skin = skin_button_prev;
-				if (GUI.Button (new Rect (Utils.getX (220), Utils.getY (250f), Utils.getX (((Texture)skin_button_prev.button.normal.background).width), Utils.getY (((Texture)skin_button_prev.button.normal.background).height)), string.Empty)) {
+				if (GUI.Button (new Rect (Utils.getX (220), Utils.getY (250f), Utils.getX (skin_button_prev.button.normal.background.width), Utils.getY (skin_button_prev.button.normal.background.height)), string.Empty)) {
 					Play_ButtonClickSound();	
 					time.reset ();
-					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 140f;
-					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (((Texture)bar_steering).width + 500) / 350f;
+					oldSteerValue = carSteerValues [currentIndex] * Utils.getX (bar_steering.width + 500) / 140f;
+					oldEngineValue = carEngineValues [currentIndex] * Utils.getX (bar_steering.width + 500) / 350f;
 					previousIndex = currentIndex;
 					currentIndex--;
 					cars [currentIndex].SetActive (true);
@@ -290,13 +290,13 @@ public class CarSelectionSceneScript : MonoBehaviour
 			}
 		
 			GUI.skin = skin_button_back;
-			if (GUI.Button (new Rect (Utils.getX (270), Screen.height - Utils.getY (90), Utils.getX (((Texture)skin_button_back.button.normal.background).width), Utils.getY (((Texture)skin_button_back.button.normal.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (270), Screen.height - Utils.getY (90), Utils.getX (skin_button_back.button.normal.background.width), Utils.getY (skin_button_back.button.normal.background.height)), string.Empty)) {
 				Play_ButtonClickSound();	
 				Application.LoadLevel (1);
 			}
 		
 			GUI.skin = skin_button_play;
-			if (GUI.Button (new Rect (Screen.width - Utils.getX (180), Screen.height - Utils.getY (90), Utils.getX (((Texture)skin_button_play.button.normal.background).width), Utils.getY (((Texture)skin_button_play.button.normal.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Screen.width - Utils.getX (180), Screen.height - Utils.getY (90), Utils.getX (skin_button_play.button.normal.background.width), Utils.getY (skin_button_play.button.normal.background.height)), string.Empty)) {
 				Play_ButtonClickSound();	
 				if (isCurrentCarLocked) {
 					enableGUI = false;

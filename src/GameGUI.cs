@@ -17,7 +17,7 @@ public class GameGUI
 		if(GamePlayScript.isGameOver)
 			return;
 		GUI.skin = button_pause;
-		if (GUI.Button (new Rect (Utils.getX (740), Utils.getY (10f), Utils.getX (((Texture)button_pause.button.active.background).width), Utils.getY (((Texture)button_pause.button.active.background).height)), string.Empty)) {
+		if (GUI.Button (new Rect (Utils.getX (740), Utils.getY (10f), Utils.getX (button_pause.button.active.background.width), Utils.getY (button_pause.button.active.background.height)), string.Empty)) {
 			MainMenu_Button_Pause_OnClick();
 		}
 	}

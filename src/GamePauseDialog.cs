@@ -47,15 +47,15 @@ public class GamePauseDialog
 		{
 			GUI.DrawTexture(rect,dialog);
 			GUI.skin = button_resume;
-			if (GUI.Button (new Rect (Utils.getX (215), Utils.getY (290f), Utils.getX (((Texture)button_resume.button.active.background).width), Utils.getY (((Texture)button_resume.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (215), Utils.getY (290f), Utils.getX (button_resume.button.active.background.width), Utils.getY (button_resume.button.active.background.height)), string.Empty)) {
 				Button_Resume_OnClick();
 			}
 			GUI.skin = button_restart;
-			if (GUI.Button (new Rect (Utils.getX (350), Utils.getY (290f), Utils.getX (((Texture)button_restart.button.active.background).width), Utils.getY (((Texture)button_restart.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (350), Utils.getY (290f), Utils.getX (button_restart.button.active.background.width), Utils.getY (button_restart.button.active.background.height)), string.Empty)) {
 				Button_Restart_OnClick();
 			}
 			GUI.skin = button_mainmenu;
-			if (GUI.Button (new Rect (Utils.getX (485), Utils.getY (290f), Utils.getX (((Texture)button_mainmenu.button.active.background).width), Utils.getY (((Texture)button_mainmenu.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (485), Utils.getY (290f), Utils.getX (button_mainmenu.button.active.background.width), Utils.getY (button_mainmenu.button.active.background.height)), string.Empty)) {
 				Button_MainMenu_OnClick();
 			}
 		}

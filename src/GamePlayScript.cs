@@ -125,7 +125,7 @@ public class GamePlayScript : MonoBehaviour {
 
 		label = GameObject.Find ("Label");
 		GUITexture label_text = (GUITexture)label.GetComponent (typeof(GUITexture));
-		label_text.texture = (Texture)(Texture2D)Resources.Load ("Names/l" + (level - 3), typeof(Texture2D));
+		label_text.texture = (Texture2D)Resources.Load ("Names/l" + (level - 3), typeof(Texture2D));
 
 		Level_BestTime = new int[]{15, 18, 20, 23, 18, 18, 25, 20, 26, 19,34,42,30,42,42,32,23,28,44,34};
 		Level_WorstTime = new int[]{30, 30, 30, 120, 60, 30, 50, 50, 55, 35,50,50,60,120,120,120,60,60,120,120};

@@ -39,11 +39,11 @@ public class NoCoinsDialog
 		{
 			GUI.DrawTexture(rect,dialog);
 			GUI.skin = button_later;
-			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (((Texture)button_later.button.active.background).width), Utils.getY (((Texture)button_later.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (button_later.button.active.background.width), Utils.getY (button_later.button.active.background.height)), string.Empty)) {
 				NoCoins_Button_Later_OnClick();
 			}
 			GUI.skin = button_morecoins;
-			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (((Texture)button_morecoins.button.active.background).width), Utils.getY (((Texture)button_morecoins.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (button_morecoins.button.active.background.width), Utils.getY (button_morecoins.button.active.background.height)), string.Empty)) {
 				NoCoins_Button_Morecoins_OnClick();
 			}
 		}

@@ -41,7 +41,7 @@ public class NotEnoughCashDialog
 		{
 			GUI.DrawTexture(rect,dialog);
 			GUI.skin = button_ok;
-			if (GUI.Button (new Rect (Utils.getX (350), Utils.getY (290f), Utils.getX (((Texture)button_ok.button.active.background).width), Utils.getY (((Texture)button_ok.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (350), Utils.getY (290f), Utils.getX (button_ok.button.active.background.width), Utils.getY (button_ok.button.active.background.height)), string.Empty)) {
 				NoCash_Button_Ok_OnClick();
 			}
 		}

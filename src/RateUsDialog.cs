@@ -44,11 +44,11 @@ public class RateUsDialog
 		{
 			GUI.DrawTexture(rect,dialog);
 			GUI.skin = button_sure;
-			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (((Texture)button_sure.button.active.background).width), Utils.getY (((Texture)button_sure.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (button_sure.button.active.background.width), Utils.getY (button_sure.button.active.background.height)), string.Empty)) {
 				RateUs_Button_Sure_OnClick();
 			}
 			GUI.skin = button_later;
-			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (((Texture)button_later.button.active.background).width), Utils.getY (((Texture)button_later.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (button_later.button.active.background.width), Utils.getY (button_later.button.active.background.height)), string.Empty)) {
 				RateUs_Button_Later_OnClick();
 			}
 		}

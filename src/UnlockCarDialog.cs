@@ -44,11 +44,11 @@ public class UnlockCarDialog
 		{
 			GUI.DrawTexture(rect,dialog);
 			GUI.skin = button_yes;
-			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (((Texture)button_yes.button.active.background).width), Utils.getY (((Texture)button_yes.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (240), Utils.getY (290f), Utils.getX (button_yes.button.active.background.width), Utils.getY (button_yes.button.active.background.height)), string.Empty)) {
 				UnlockCar_Yes_OnClick();
 			}
 			GUI.skin = button_no;
-			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (((Texture)button_no.button.active.background).width), Utils.getY (((Texture)button_no.button.active.background).height)), string.Empty)) {
+			if (GUI.Button (new Rect (Utils.getX (430), Utils.getY (290f), Utils.getX (button_no.button.active.background.width), Utils.getY (button_no.button.active.background.height)), string.Empty)) {
 				UnlockCar_No_OnClick();
 			}
 		}
