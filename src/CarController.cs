@@ -125,7 +125,7 @@ public class CarController : MonoBehaviour {
 		
 		
 		 divider = 270f/PlayerPrefs.GetInt("steer",15);
-		 isFourWheelDrive=PlayerPrefs.GetInt("fourwheeldrive")==1?true:false;
+		 isFourWheelDrive=PlayerPrefs.GetInt("fourwheeldrive")==1;
 		 
 		//audio player for car idle
 		sound_carIdle=(AudioClip)Resources.Load("Sounds/Car Idle",typeof(AudioClip));
@@ -167,9 +167,8 @@ public class CarController : MonoBehaviour {
 		Debug.Log ("car is on" + transform.localPosition.y);
 		if (transform.localPosition.y < -2.5f && !fallenDown)
 		{
-			GameObject go1=GameObject.FindGameObjectWithTag("GamePlay");
-			GamePlayScript go=go1.GetComponent<GamePlayScript>();
-			go1.SendMessage("SetGameOverWithCrash",1);
+			GameObject gamePlayObject=GameObject.FindGameObjectWithTag("GamePlay");
+			gamePlayObject.SendMessage("SetGameOverWithCrash",1);
 			audio.PlayOneShot(crashsound);
 			fallenDown=true;
 
@@ -486,8 +485,6 @@ public class CarController : MonoBehaviour {
 				
 				if(!iscollided){
 					audio.PlayOneShot(crashsound);
-					GameObject go1=GameObject.FindGameObjectWithTag("GamePlay");
- 					GamePlayScript go=go1.GetComponent<GamePlayScript>();
 					 
 					 iscollided = true;
 					 break;

@@ -16,12 +16,10 @@ public class MultiResGameObject : MonoBehaviour
 		float ScreenHeight = Screen.height;
 		
 		float xOri = transform.localScale.x;
-		float yOri = transform.localScale.y;
 		
 		// On a 1280 x 720 screen, 480/800 * 1280/720 is about 1.07, so a scale of 1 becomes 1.07;
 		// at an 800 x 480 aspect the factor is 1.
 		float xFinal = xOri*480/800*ScreenWidth/ScreenHeight;
-		float yFinal = yOri*800/480*ScreenWidth/ScreenHeight;
 		
 		if (MultiresScale == true)
 		{

@@ -19,26 +19,15 @@ public class MultiresolutionObject : MonoBehaviour {
 		// The object must carry a SpriteRenderer, or this line throws.
 		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
 		
-		Vector3 tempWorld = (Camera.main).WorldToScreenPoint (render.transform.localScale);
 		float ScreenWidth = Screen.width;
 		float ScreenHeight = Screen.height;
 		
 		float xOri = transform.localScale.x;
-		float yOri = transform.localScale.y;
 		
-		float xFinal = xOri*480/800*ScreenHeight/ScreenWidth;
-		float xFinal2 = xOri*480/800*ScreenWidth/ScreenHeight;
-		float xFinal3 = xOri*800/480*ScreenWidth/ScreenHeight;
-		float xFinal4 = xOri*800/480*ScreenHeight/ScreenWidth;
+		float xFinal = xOri*480/800*ScreenWidth/ScreenHeight;
 		
-		float yFinal = yOri*480/800*ScreenHeight/ScreenWidth;
-		float yFinal2 = yOri*480/800*ScreenWidth/ScreenHeight;
-		
-		float yFinal3 = yOri*800/480*ScreenWidth/ScreenHeight;
-		float yFinal4 = yOri*800/480*ScreenHeight/ScreenWidth;
-		
-			// Only xFinal2 is applied; the y scale and the y and z positions stay as they are.
-			transform.localScale = new Vector3(xFinal2,transform.localScale.y,transform.localScale.z);
+			// Only the x scale is changed; the y scale and the y and z positions stay as they are.
+			transform.localScale = new Vector3(xFinal,transform.localScale.y,transform.localScale.z);
 		
 			float temp = transform.localPosition.x*480/800*ScreenWidth/ScreenHeight;
 			transform.localPosition = new Vector3(temp,transform.localPosition.y ,transform.localPosition.z);
