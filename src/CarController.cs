@@ -199,7 +199,7 @@ public class CarController : MonoBehaviour {
 				
 				if(count==0)
 				{
-					if(platform==11 || platform ==8)
+					if(platform==(int)RuntimePlatform.Android || platform ==(int)RuntimePlatform.IPhonePlayer)
 					{
 						power = 0;
 						brake = 0;
@@ -210,7 +210,7 @@ public class CarController : MonoBehaviour {
 				
 				touchDown=false;
 			
-				if (platform == 0 || platform ==7) {
+				if (platform == (int)RuntimePlatform.OSXEditor || platform ==(int)RuntimePlatform.WindowsEditor) {
 						ray = hcamera.ScreenPointToRay (Input.mousePosition);
 						if (Physics.Raycast (ray, out hit)) {
 								if (Input.GetMouseButton (0)) {

@@ -8,7 +8,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum KeyCode { Return, Escape }
-	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public enum ScreenOrientation { LandscapeLeft }
 
