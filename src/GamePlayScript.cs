@@ -84,7 +84,7 @@ public class GamePlayScript : MonoBehaviour {
 	AudioClip sound_touch;
 	AudioClip sound_crash;
 	AudioClip sound_coinMixer;
-	int formula;
+	int score;
 
 
 	int[] Level_BestTime;
@@ -131,7 +131,7 @@ public class GamePlayScript : MonoBehaviour {
 		Level_WorstTime = new int[]{30, 30, 30, 120, 60, 30, 50, 50, 55, 35,50,50,60,120,120,120,60,60,120,120};
 		CoinDelay_Array = new int[]{10, 10, 10, 10, 10,17, 20, 17, 18, 15, 23, 21, 20, 21, 30, 35, 18, 20, 27, 27};
 		levelName = (Texture2D)Resources.Load("Names/l" + (level - 3), typeof(Texture2D));
-		string name = PlayerPrefs.GetString("selected_car");
+		string selectedCarName = PlayerPrefs.GetString("selected_car");
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		PlayerPrefs.SetFloat ("gametime", 2000);
 		cars = GameObject.FindGameObjectsWithTag("Trucks");
@@ -174,7 +174,7 @@ public class GamePlayScript : MonoBehaviour {
 
 		foreach(GameObject car in cars){
 
-			if(car.name == name){
+			if(car.name == selectedCarName){
 				car.SetActive(true);
 				selectedCar = car;
 			}else{
@@ -409,25 +409,25 @@ public class GamePlayScript : MonoBehaviour {
 
 			GameOverDialogue.SetActive (true);
 
-		int scores = gameTimer.GetElapsedTime ();
-		PlayerPrefs.SetString ("time", scores + " sec");
-		PlayerPrefs.SetInt("mm", scores / 60);
-		PlayerPrefs.SetInt ("ss", scores % 60);
+		int elapsedSeconds = gameTimer.GetElapsedTime ();
+		PlayerPrefs.SetString ("time", elapsedSeconds + " sec");
+		PlayerPrefs.SetInt("mm", elapsedSeconds / 60);
+		PlayerPrefs.SetInt ("ss", elapsedSeconds % 60);
 		Handheld.Vibrate ();
 		int levelscore = (Application.loadedLevel-3)*100;
-		float timescore = (Level_WorstTime[Application.loadedLevel-4] - scores)/60.0f * 100;
+		float timescore = (Level_WorstTime[Application.loadedLevel-4] - elapsedSeconds)/60.0f * 100;
 
 		int carscore = PlayerPrefs.GetInt ("carscore");
-		int[] arr = new int[]{25,50,100,100,100,100};
+		int[] lifeBonus = new int[]{25,50,100,100,100,100};
 		if (Application.loadedLevel - 4 <= 4) {
-			formula = levelscore + (int)timescore + carscore;
+			score = levelscore + (int)timescore + carscore;
 		} else if (life > 0) {
-			formula = levelscore + (int)timescore + arr[life-1] + carscore;
+			score = levelscore + (int)timescore + lifeBonus[life-1] + carscore;
 		} else {
-			formula = levelscore + (int)timescore + arr[0] + carscore;
+			score = levelscore + (int)timescore + lifeBonus[0] + carscore;
 		}
 
-		bool _showAddFlag = false;
+		bool showAd = false;
 
 		if (val == 1)
 		{
@@ -453,7 +453,7 @@ public class GamePlayScript : MonoBehaviour {
 
 			PlayerPrefs.SetInt("cash_level" + (Application.loadedLevel - 4), 0);
 			PlayerPrefs.Save();
-			_showAddFlag = true;
+			showAd = true;
 
 		}
 		else if (val == 2)
@@ -470,13 +470,13 @@ public class GamePlayScript : MonoBehaviour {
 			} else {
 				GameOverDialogue.transform.GetChild (2).transform.localPosition = new Vector3 (1.1f, -0.7032353f, -0.01385f);
 			}
-			PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash") + formula * 10);
+			PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash") + score * 10);
 
 			if (PlayerPrefs.GetInt ("levels", 1) <= (Application.loadedLevel - 3)) {
 				PlayerPrefs.SetInt ("levels", (Application.loadedLevel - 3) + 1);
 			}
 
-			PlayerPrefs.SetInt("cash_level" + (Application.loadedLevel - 4), formula * 10);
+			PlayerPrefs.SetInt("cash_level" + (Application.loadedLevel - 4), score * 10);
 
 			PlayerPrefs.Save();
 
@@ -486,22 +486,22 @@ public class GamePlayScript : MonoBehaviour {
 			isCrashed = false;
 
 
-			int bestime1 = 4 * Level_BestTime [level-4];
-			int worstime1 = 4 * Level_WorstTime [level-4];
+			int bestTime = 4 * Level_BestTime [level-4];
+			int worstTime = 4 * Level_WorstTime [level-4];
 
 			if (PlayerPrefs.GetInt ("time_level" + (Application.loadedLevel - 4), -1) == -1) {
-				PlayerPrefs.SetInt ("time_level" + (Application.loadedLevel - 4), scores);
+				PlayerPrefs.SetInt ("time_level" + (Application.loadedLevel - 4), elapsedSeconds);
 				PlayerPrefs.Save();
 			}
 
-			if (scores < PlayerPrefs.GetInt ("time_level" + (Application.loadedLevel - 4), 0)) {
-				PlayerPrefs.SetInt ("time_level" + (Application.loadedLevel - 4), scores);
+			if (elapsedSeconds < PlayerPrefs.GetInt ("time_level" + (Application.loadedLevel - 4), 0)) {
+				PlayerPrefs.SetInt ("time_level" + (Application.loadedLevel - 4), elapsedSeconds);
 				PlayerPrefs.Save();
 			}
 
 
 
-			if (scores <= bestime1) {
+			if (elapsedSeconds <= bestTime) {
 
 				Cashshow.SetActive (true);
 				Cashshow.GetComponent<TextMesh> ().text =  PlayerPrefs.GetInt ("cash_level" + (Application.loadedLevel - 4)).ToString ();
@@ -525,7 +525,7 @@ public class GamePlayScript : MonoBehaviour {
 					PlayerPrefs.SetInt ("level_star" + (Application.loadedLevel - 4), 3);
 				}
 
-			} else if (scores <= bestime1 + (worstime1 - bestime1) / 2) {
+			} else if (elapsedSeconds <= bestTime + (worstTime - bestTime) / 2) {
 
 				Cashshow.SetActive (true);
 				Cashshow.GetComponent<TextMesh> ().text =  PlayerPrefs.GetInt ("cash_level" + (Application.loadedLevel - 4)).ToString ();
@@ -547,7 +547,7 @@ public class GamePlayScript : MonoBehaviour {
 					PlayerPrefs.SetInt ("level_star" + (Application.loadedLevel - 4), 2);
 				}
 
-			} else if (scores > bestime1 + (worstime1 - bestime1) / 2) {
+			} else if (elapsedSeconds > bestTime + (worstTime - bestTime) / 2) {
 
 				Cashshow.SetActive (true);
 				Cashshow.GetComponent<TextMesh> ().text =  PlayerPrefs.GetInt ("cash_level" + (Application.loadedLevel - 4)).ToString ();
@@ -577,7 +577,7 @@ public class GamePlayScript : MonoBehaviour {
 
 			PlayerPrefs.Save();
 
-			_showAddFlag = true;
+			showAd = true;
 
 			GetComponent<AudioSource>().PlayOneShot (sound_win);
 
@@ -603,12 +603,12 @@ public class GamePlayScript : MonoBehaviour {
 
 			selectedCar.GetComponent ("CarController").SendMessage ("stopAllSounds");
 
-			_showAddFlag = true;
+			showAd = true;
 
 
 		}
 
-		if(_showAddFlag && Application.platform == RuntimePlatform.Android) {
+		if(showAd && Application.platform == RuntimePlatform.Android) {
 			
 			ChartboostSDK.CBExternal.showInterstitial (ChartboostSDK.CBLocation.Default);
 			Debug.Log ("*** Chartboost Interstitial() Called  ");
