@@ -5,7 +5,7 @@ public class CollisionDetection : MonoBehaviour {
 
     private bool isCollided;
     private bool isCollideEnter;
-    private bool tag;
+    private bool isTouchingCollider;
     void Start () {
 
 	}
@@ -43,22 +43,22 @@ public class CollisionDetection : MonoBehaviour {
 
                 if (contact.thisCollider.tag=="Collider")
                 {
-                    tag = true;
+                    isTouchingCollider = true;
                     break;
                 }
                 else
                 {
-                    tag = false;
+                    isTouchingCollider = false;
                 }
         }
-        if(tag==true&&isCollided==false)
+        if(isTouchingCollider==true&&isCollided==false)
         {
             
             GameObject parentObj = GameObject.FindGameObjectWithTag("GamePlay");
             parentObj.SendMessage("SetGameOverWithCrash", 1);
             isCollided = true;
         }
-        else if(tag==false)
+        else if(isTouchingCollider==false)
         {
             isCollided = false;
         }

@@ -54,9 +54,9 @@ public class MainMenuSceneScript : MonoBehaviour
 	public Sprite OnImage;
 	
 	/// <summary>
-	/// True means the music is muted; it starts false, so the first tap on the music button mutes.
+	/// It starts false, so the first tap on the music button mutes.
 	/// </summary>
-	private bool SoundPlay;
+	private bool isMusicMuted;
 	private bool trig;
 	private float time;
 	
@@ -256,19 +256,19 @@ public void f1()
 				}
 				if(hit.collider.gameObject == MusicButton)
 				{		
-					if(!SoundPlay)
+					if(!isMusicMuted)
 					{
 						MusicButton.GetComponent<SpriteRenderer>().sprite = OnImage;
 						// Changing the volume keeps the loop running, so unmuting resumes where
 						// the music is rather than restarting it.
 						transform.GetComponent<AudioSource>().volume = 0f;
-						SoundPlay = true;
+						isMusicMuted = true;
 					}
 					else
 					{
 						MusicButton.GetComponent<SpriteRenderer>().sprite = OffImage;
 						transform.GetComponent<AudioSource>().volume = 1f;
-						SoundPlay = false;
+						isMusicMuted = false;
 					}
 				}
 				// HitChecker casts its own ray and calls the static instance set in Mybutton's
