@@ -13,8 +13,8 @@ public class Parking : MonoBehaviour {
 	public GameObject DetectionBar;
 	bool complete;
 	public GameObject temp;
-		Vector3 curretScale;
-	Vector3 currentPostion;
+		Vector3 currentScale;
+	Vector3 currentPosition;
 	public Parking()
 	{
 	}
@@ -24,9 +24,9 @@ public class Parking : MonoBehaviour {
     {
 		complete = true;
 		DetectionBar.transform.localScale = new Vector3(0,DetectionBar.transform.localScale.y ,DetectionBar.transform.localScale.z);
-		curretScale = new Vector3(0.8f, 0.8f, 0.8f);
-		temp.transform.localScale = curretScale;
-		currentPostion = temp.transform.position;
+		currentScale = new Vector3(0.8f, 0.8f, 0.8f);
+		temp.transform.localScale = currentScale;
+		currentPosition = temp.transform.position;
 		temp.SetActive(false);
 	}
 	

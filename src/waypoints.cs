@@ -30,7 +30,7 @@ public class waypoints : MonoBehaviour {
 		horseSpeed = 1.5f;
 	}
 	
-	Vector3 f;
+	Vector3 forward;
 	void Update () {
 		//We need to set default destination before calling the moving function
 		temp = target[waypoint];
@@ -76,10 +76,10 @@ public class waypoints : MonoBehaviour {
 		
 	void move(bool move, float speed) {
 		if(move){
-			f= transform.TransformDirection(Vector3.forward);
+			forward= transform.TransformDirection(Vector3.forward);
 			rotation= Quaternion.LookRotation(temp.position - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime*2); 
-			transform.position += f*speed;
+			transform.position += forward*speed;
 			Debug.Log(speed);
 		}
 		
