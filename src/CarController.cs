@@ -151,12 +151,12 @@ public class CarController : MonoBehaviour {
 		soundStopFlag=false;
 		soundPlay=true;
 	}
-	public void isGameStarted(bool temp)
+	public void isGameStarted(bool started)
 	{
 		
-		isGameStart=temp;	
-		EngineStart=!temp;
-		StartTheCar=temp;
+		isGameStart=started;	
+		EngineStart=!started;
+		StartTheCar=started;
 	}
 	public void Default()
 	{

@@ -84,19 +84,19 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		audio.PlayOneShot(sound_touch);
 	}
 	
-    public void CheckLevelLocked(int temp)
+    public void CheckLevelLocked(int index)
     {
 		audio.PlayOneShot(sound_touch);	
         // Indexes start at zero, so with "levels" at 3, pictures 0, 1 and 2 open and picture 3
         // shows the lock dialog.
-        if (temp < unlockedLevels)
+        if (index < unlockedLevels)
         {
 			if(Application.platform == RuntimePlatform.Android && Application.isEditor == false) {
-				FlurryAgent.Instance.logEvent("selectedLevel"+ temp);
+				FlurryAgent.Instance.logEvent("selectedLevel"+ index);
             }
 			
 			// The stored value is the picture index plus 4, so the first picture writes 4.
-			PlayerPrefs.SetInt("level", temp+4);
+			PlayerPrefs.SetInt("level", index+4);
 			PlayerPrefs.Save();
 			
 			loading.SetActive(true);
@@ -109,9 +109,9 @@ public class LevelSelectionSceneScript : MonoBehaviour {
             levelLockedDialogue.transform.GetChild(0).gameObject.SetActive(true);        
         }
     }
-    public void LevelLockDisplay(int temp)
+    public void LevelLockDisplay(int unlockedCount)
     {
-        for (int i = temp; i < Locks.Length; i++)
+        for (int i = unlockedCount; i < Locks.Length; i++)
         {
             Locks[i].SetActive(true);
         }
