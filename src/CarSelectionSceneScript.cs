@@ -68,18 +68,18 @@ public class CarSelectionSceneScript : MonoBehaviour
 	
 	public static string checkCarUnlock (int cash, int coins)
 	{
-		string carName = string.Empty;
+		string bus = string.Empty;
 		PlayerPrefs.SetString ("checkCarUnlock_Name", string.Empty);
 		PlayerPrefs.SetInt ("checkCarUnlock_Cash", 0);
 		PlayerPrefs.SetString ("checkCarUnlock_Coins", string.Empty);
 		for (int i = 2; i > 0; i--) {
 			if (cash >= cashValues [i] && coins >= coinValues [i] && PlayerPrefs.GetInt ("car" + (i + 1)) < 1) {
-				carName = "bus" + (i + 1);
-				PlayerPrefs.SetString ("checkCarUnlock_Name", carName);
+				bus = "bus" + (i + 1);
+				PlayerPrefs.SetString ("checkCarUnlock_Name", bus);
 				PlayerPrefs.SetInt ("checkCarUnlock_Cash", cashValues [i]);
 				PlayerPrefs.SetInt ("checkCarUnlock_Coins", coinValues [i]);
 				PlayerPrefs.SetInt ("checkCarUnlock_car", i + 1);
-				PlayerPrefs.SetString ("checkCarUnlock_selected_car", carName);
+				PlayerPrefs.SetString ("checkCarUnlock_selected_car", bus);
 				PlayerPrefs.SetInt ("checkCarUnlock_steer", steerValues [i]);
 				PlayerPrefs.SetInt ("checkCarUnlock_engine", engineValues [i]);
 				PlayerPrefs.SetInt ("checkCarUnlock_carscore", carScoreValues [i]);
@@ -89,7 +89,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 			}
 		}
 		PlayerPrefs.Save ();
-		return carName;
+		return bus;
 	}
 	
 	// Use this for initialization
